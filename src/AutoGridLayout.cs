@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 
 [AddComponentMenu("Layout/Auto Grid Layout Group", 152), ExecuteInEditMode]
 public class AutoGridLayout : GridLayoutGroup

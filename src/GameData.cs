@@ -187,14 +187,14 @@ public class GameData : MonoBehaviour
             witnessesStatus = witnessesStatus.Substring(0, witnessesStatus.Length - 1);
             PlayerPrefs.SetString("witnessStatusString", witnessesStatus);            
 
-            // Only sleeping is kept across sessions; any other state is saved as normal.
+            // Only sleeping is kept across sessions; any other state is saved as idle.
             if (pet.state == Pet.enState.sleeping)
             {                
                 PlayerPrefs.SetInt("state", (int)pet.state);
             }
             else
             {
-                PlayerPrefs.SetInt("state", (int)Pet.enState.normal);
+                PlayerPrefs.SetInt("state", (int)Pet.enState.idle);
             }
             
             // Close time stored as a DateTime binary string; Load subtracts it from now to get the
@@ -298,6 +298,12 @@ public class GameData : MonoBehaviour
                 }
             }
             pet.UpdateWitnessAliveCounter();
+
+            // A save written by another version is brought up to this one before the replay.
+            if (PlayerPrefs.GetString("version") != version)
+            {
+                OldVersionsUpdates();
+            }
 
             // Recovery All Coroutines State
             RecoveryCuroutineStates();
@@ -434,7 +440,7 @@ public class GameData : MonoBehaviour
 
         // Run routings signed last time
         var total = _totalSecond / _loopOptimizer;
-        for (var i = 0; i <= total; i++)
+        for (var i = 0; i < total; i++)
         {
             pet.LivingLogics(_loopOptimizer, 0);
 

@@ -310,7 +310,7 @@ public class LanguageManager : MonoBehaviour
 			"Мне это не нравится",
 			// MOOD
 			"Ты где?",
-			"Я был зол и поел",
+			"Я был зол и поел ",
 			"Я голоден",
 			"Я знаю, ты не хочешь, чтобы я злился",
 			// SICK RANGES
@@ -624,8 +624,7 @@ public class LanguageManager : MonoBehaviour
 			
 			removeAdsBtnEnabledText.text = "rimuovi \n pubblicità".ToUpper();
 			removeAdsBtnDisabledText.text = "rimuovi \n pubblicità".ToUpper();
-			// This label is assigned without ToUpper, so it shows in the case written here.
-			restorePurchaseText.text = "ripristina acquisti";
+			restorePurchaseText.text = "ripristina acquisti".ToUpper();
 			
 			helpPanelTitleText.text = "Link d’aiuto";
 			helpPanelText.text = "Gioco tradotto da Mario Esempio \n Se desideri avere qualche consiglio su questo gioco. Seleziona il seguente link";
@@ -827,7 +826,7 @@ public class LanguageManager : MonoBehaviour
 		
 		//mood
 		BAD_MOOD = names[langIndex, 7];
-		// In most rows this text ends with a space, so something appended right after it stays a
+		// In every row this text ends with a space, so something appended right after it stays a
 		// separate word.
 		EAT_PEOPLE = names[langIndex, 8];
 		HUNGRY = names[langIndex, 9];

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class MiniGameLanguageManager : MonoBehaviour {
 	
 	/// <summary>
-	/// Static and shared; these stay empty until some instance has run Start.
+	/// Static and shared; these stay empty until some instance has run Awake.
 	/// </summary>
 	public static string GAMEOVER;
 	public static string NEW_HIGH_SCORE;
@@ -66,9 +66,9 @@ public class MiniGameLanguageManager : MonoBehaviour {
 	};
 	
 	/// <summary>
-	/// Runs in Start, not Awake, so other scripts' Awake methods find these statics still empty.
+	/// Runs in Awake, so that the Start methods of the mini-game's scripts find these statics filled.
 	/// </summary>
-	void Start(){
+	void Awake(){
 		string sysLanguage = Application.systemLanguage.ToString(); //<-- to know what language is running
 		switch (sysLanguage)
 		{

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DG.Tweening;
 
 /// <summary>
 /// Simulated pet state. All needs and timers are counted in whole seconds of elapsed time, so one

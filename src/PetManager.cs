@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using System;
 using System.Collections.Generic;
 
@@ -160,8 +158,8 @@ public class PetManager : MonoBehaviour {
 	
 	public void EnablePetByState(bool value)
 	{
-		// Each later stage adds sprite layers on top of the earlier ones. Elder and God match no
-		// case, so nothing is toggled for them.
+		// Each later stage adds sprite layers on top of the earlier ones. Elder and God take Prime's
+		// layers.
 		switch(pet.stage)
 		{
 		case Pet.enStage.Infancy:
@@ -172,6 +170,8 @@ public class PetManager : MonoBehaviour {
 			adolescentSprite.SetActive(value);
 			break;
 		case Pet.enStage.Prime:
+		case Pet.enStage.Elder:
+		case Pet.enStage.God:
 			petSprite.SetActive(value);
 			adolescentSprite.SetActive(value);
 			adultSprite.SetActive(value);
@@ -237,7 +237,7 @@ public class PetManager : MonoBehaviour {
 					// The argument pattern is the same for all three foods, and the coin cost
 					// passed always equals the price checked just above it: 15 for triton, 10 for
 					// fish, 20 for men.
-					StartCoroutine(actionCoroutines.EatingCoroutine(2,0,20,0,15,-8,who));
+					StartCoroutine(actionCoroutines.EatingCoroutine(2,0,20,0,15,-15,who));
 					petAnimations.Play("eat");
 					uiManager.source.PlayOneShot(uiManager.buyItem);
 				}
@@ -250,7 +250,7 @@ public class PetManager : MonoBehaviour {
 			case "fish":
 				if(GameData.instance.coins >= 10)
 				{
-					StartCoroutine(actionCoroutines.EatingCoroutine(1,0,17,0,10,-5,who));
+					StartCoroutine(actionCoroutines.EatingCoroutine(1,0,17,0,10,-10,who));
 					petAnimations.Play("eat");
 					uiManager.source.PlayOneShot(uiManager.buyItem);
 				}
@@ -263,7 +263,7 @@ public class PetManager : MonoBehaviour {
 			case "men":
 				if(GameData.instance.coins >= 20)
 				{
-					StartCoroutine(actionCoroutines.EatingCoroutine(5,0,25,0,20,-12,who));
+					StartCoroutine(actionCoroutines.EatingCoroutine(5,0,25,0,20,-20,who));
 					petAnimations.Play("eat");
 					uiManager.source.PlayOneShot(uiManager.buyItem);
 				}

@@ -20,7 +20,7 @@ namespace Completed
         public Text levelText;
         public GameObject levelImage;
 
-        public int level = 1;
+        public int level = 0;
 
         private BoardManager boardScript;
         private List<Enemy> enemies;
@@ -57,7 +57,7 @@ namespace Completed
 
         public void InitGame()
         {
-            // Incremented before setup, so with the default of 1 the first board is level 2.
+            // Incremented before setup, so with the default of 0 the first board is level 1.
             level++;
             // Stops Update from starting enemy turns until HideLevelImage clears it.
             doingSetup = true;
