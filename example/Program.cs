@@ -116,7 +116,7 @@ public static class Program
             if (c is Text t) { if (t.text == "" && g.components.Count == 2) return null; line += $" \"{t.text}\""; }
             if (c is Collider2D) line += $" at ({g.transform.position.x}, {g.transform.position.y})";
             if (c is InputField input) line += $" [{input.text}]";
-            if (c is Animator animator && animator.state != "") line += " anim=" + animator.state + string.Concat(animator.bools.Where(b => b.Value).Select(b => " " + b.Key));
+            if (c is Animator animator) line += (animator.state == "" ? "" : " anim=" + animator.state) + string.Concat(animator.bools.Where(b => b.Value).Select(b => " " + b.Key));
             if (c is SpriteRenderer sprite) line += $" sprite={sprite.sprite?.name} color={sprite.color}";
             if (c is Image image && image.enabled) line += " highlighted";
             if (c is AudioSource source && source.played.Count > 0) line += " played=" + string.Join(",", source.played.Select(p => p?.name));

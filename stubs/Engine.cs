@@ -247,7 +247,7 @@ namespace UnityEngine
                 {
                     bool engineField = t.Assembly == typeof(Engine).Assembly;
                     bool serialized = f.IsPublic || f.GetCustomAttribute<SerializeField>() != null;
-                    if (f.IsInitOnly || f.IsNotSerialized || !(engineField || serialized)) continue;
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !(engineField || serialized)) continue;
                     f.SetValue(to, Map(f.GetValue(from), map));
                 }
             if (from is RectTransform r) ((RectTransform)to).size = r.size;
