@@ -109,10 +109,8 @@ public static class Scenes
 
     static void RogueLike()
     {
-        var language = Make<MiniGameLanguageManager>("MiniGameLanguageManager");
         var manager = Make<RogueLikeGameManager>("RogueLikeGameManager");
         var board = manager.gameObject.AddComponent<BoardManager>();
-        manager.language = language;
 
         var player = Make<Player>("Player");
         player.gameObject.AddComponent<Collider2D>();
@@ -139,6 +137,7 @@ public static class Scenes
         enemy.rogueLikeGameManager = manager;
         enemy.target = player.transform;
         templates.SetActive(false);
+        manager.language = Make<MiniGameLanguageManager>("MiniGameLanguageManager");
 
         Make<CthulhuSceneManager>("CthulhuSceneManager").gameObject.AddComponent<WhoCallMe>().who = "Main";
         FillAll();

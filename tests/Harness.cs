@@ -17,6 +17,7 @@ public abstract class Harness : IDisposable
         Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
         UnityEngine.Random.source = new System.Random(7);
         Engine.output = output;
+        MiniGameLanguageManager.DAY = MiniGameLanguageManager.DAYS = MiniGameLanguageManager.Best_Record = MiniGameLanguageManager.FOOD = null;
     }
 
     public void Dispose()
