@@ -14,7 +14,7 @@ namespace UnityEngine
 {
     internal static class Engine
     {
-        internal class Routine { public MonoBehaviour owner; public Stack<IEnumerator> steps = new Stack<IEnumerator>(); public double at; public bool done; }
+        internal class Routine { public MonoBehaviour owner; public IEnumerator steps; public double at; public bool done; }
         internal class Later { public MonoBehaviour owner; public string method; public double at; }
 
         internal const double FrameTime = 0.1;
@@ -91,8 +91,7 @@ namespace UnityEngine
 
         internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var r = new Routine { owner = owner };
-            r.steps.Push(routine);
+            var r = new Routine { owner = owner, steps = routine };
             routines.Add(r);
             Step(r);
             return new Coroutine();
@@ -102,12 +101,9 @@ namespace UnityEngine
         {
             try
             {
-                while (r.steps.Count > 0)
+                if (r.steps.MoveNext())
                 {
-                    var it = r.steps.Peek();
-                    if (!it.MoveNext()) { r.steps.Pop(); continue; }
-                    if (it.Current is IEnumerator inner) { r.steps.Push(inner); continue; }
-                    r.at = time + (it.Current is WaitForSeconds w ? w.seconds : FrameTime / 2);
+                    r.at = time + (r.steps.Current is WaitForSeconds w ? w.seconds : FrameTime / 2);
                     return;
                 }
             }
@@ -250,7 +246,6 @@ namespace UnityEngine
                     if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || !(engineField || serialized)) continue;
                     f.SetValue(to, Map(f.GetValue(from), map));
                 }
-            if (from is RectTransform r) ((RectTransform)to).size = r.size;
         }
 
         static object Map(object value, Dictionary<Object, Object> map)
