@@ -49,7 +49,7 @@ namespace UnityEngine
             Log("scene " + name);
             loading = true;
             try { scenes[name](); } finally { loading = false; }
-            foreach (var g in objects.ToList()) AwakeTree(g);
+            AwakeAll();
             Flush();
         }
 
@@ -62,12 +62,23 @@ namespace UnityEngine
         internal static void AwakeTree(GameObject g)
         {
             if (!g.activeInHierarchy) return;
+            AwakeOwn(g);
+            foreach (var child in g.transform.children.ToList()) AwakeTree(child.gameObject);
+        }
+
+        /// <summary>Awake for the behaviours of every active object not yet awoken, in the order of creation.</summary>
+        static void AwakeAll()
+        {
+            foreach (var g in objects.ToList()) if (g.activeInHierarchy) AwakeOwn(g);
+        }
+
+        static void AwakeOwn(GameObject g)
+        {
             foreach (var b in g.components.OfType<MonoBehaviour>().Where(b => !b.awoken).ToList())
             {
                 b.awoken = true;
                 Send(b, "Awake");
             }
-            foreach (var child in g.transform.children.ToList()) AwakeTree(child.gameObject);
         }
 
         static MethodInfo Find(Type type, string name)
@@ -116,7 +127,7 @@ namespace UnityEngine
         {
             if (hasQuit) return;
             time += FrameTime;
-            foreach (var g in objects.ToList()) AwakeTree(g);
+            AwakeAll();
             foreach (var b in Behaviours().Where(b => b.enabled && !b.started)) { b.started = true; Send(b, "Start"); }
             foreach (var b in Behaviours().Where(b => b.enabled && b.started)) Send(b, "Update");
             Contacts();
@@ -166,7 +177,7 @@ namespace UnityEngine
             foreach (var c in g.components)
             {
                 c.destroyed = true;
-                foreach (var r in routines.Where(r => r.owner == c)) r.done = true;
+                foreach (var r in routines.Where(r => ReferenceEquals(r.owner, c))) r.done = true;
             }
             g.transform.parent = null;
             objects.Remove(g);

@@ -140,7 +140,7 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
-        public void StopAllCoroutines() { foreach (var r in Engine.routines.Where(r => r.owner == this)) r.done = true; }
+        public void StopAllCoroutines() { foreach (var r in Engine.routines.Where(r => ReferenceEquals(r.owner, this))) r.done = true; }
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Later { owner = this, method = methodName, at = Engine.time + time });
         public static void print(object message) => Debug.Log(message);
     }
