@@ -439,7 +439,7 @@ public class GameData : MonoBehaviour
         }
 
         // Run routings signed last time
-        var total = _totalSecond / _loopOptimizer;
+        var total = (int)(_totalSecond / _loopOptimizer);
         for (var i = 0; i < total; i++)
         {
             pet.LivingLogics(_loopOptimizer, 0);

@@ -501,10 +501,11 @@ public class PetManager : MonoBehaviour {
 
 	public void RestartGame()
 	{
+		WakeUpIfSleeping();
+		StartCoroutine(WaitForAnimationToPlay(4));
 		SetDefaultValues();
 		uiManager.CleanScreen();
 		indicatorManager.HideAllObjectsOnScreen();
-		StartCoroutine(WaitForAnimationToPlay(4));
 	}
 
 	/// <summary>

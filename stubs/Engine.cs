@@ -1,7 +1,7 @@
 // Stand-in for the engine's runtime (part of the UnityEngine stand-in): scenes registered by name,
-// frames of game time, the engine messages found by name, coroutines, Invoke, Destroy at the end of
-// the frame, Instantiate as a copy, trigger contacts on whole cells, the layout pass. One engine a
-// process; the example drives it.
+// frames of game time, the engine messages found by name, coroutines (those due in one frame resume
+// in the order they began to wait), Invoke, Destroy at the end of the frame, Instantiate as a copy,
+// trigger contacts on whole cells, the layout pass. One engine a process; the example drives it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -114,6 +114,8 @@ namespace UnityEngine
             {
                 if (r.steps.MoveNext())
                 {
+                    routines.Remove(r);
+                    routines.Add(r);
                     r.at = time + (r.steps.Current is WaitForSeconds w ? w.seconds : FrameTime / 2);
                     return;
                 }

@@ -1,5 +1,6 @@
 // Stand-in for the mobile ads SDK (GoogleMobileAds.Api), an ad service that is not rebuilt: banners
-// and interstitials load at once, and what they are asked to do is reported on the output.
+// and interstitials load at once, a shown interstitial is used up until the next load, and what they
+// are asked to do is reported on the output.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -64,6 +65,6 @@ namespace GoogleMobileAds.Api
     {
         public InterstitialAd(string adUnitId) : base("interstitial") { }
         public bool IsLoaded() => loaded;
-        public void Show() => Report("shown");
+        public void Show() { loaded = false; Report("shown"); }
     }
 }

@@ -232,13 +232,16 @@ public class CareTests : Harness
     }
 
     [Fact]
-    public void RestartingGivesTheDefaultsAndTheBirthAgain()
+    public void RestartingASleepingPrimePetGivesTheDefaultsAndTheBirthAgain()
     {
         Hatch();
         pet.hungerBar = 90;
         pet.level = 3;
+        pet.stage = Pet.enStage.Prime;
         pet.witnessStatus[0] = 0;
-        Run("call PetManager.RestartGame");
+        Restart();
+        Assert.True(manager.adultSprite.activeSelf);
+        Run("call PetManager.Sleep", "call PetManager.RestartGame");
         Assert.Equal(10, pet.hungerBar);
         Assert.Equal(0, pet.level);
         Assert.Equal(10, pet.witnessAliveCounter);
@@ -247,6 +250,12 @@ public class CareTests : Harness
         Run("wait 4.1");
         Assert.False(manager.bornSprite.activeSelf);
         Assert.Equal(Pet.enState.idle, pet.state);
+        Assert.True(manager.petSprite.activeSelf);
+        Assert.False(manager.adolescentSprite.activeSelf);
+        Assert.False(manager.adultSprite.activeSelf);
+        Assert.Equal((Color)new Color32(255, 255, 255, 255), manager.idle1.GetComponent<SpriteRenderer>().color);
+        Assert.Same(indicators.lightsOn, indicators.lampLightSprite.sprite);
+        Assert.False(manager.sleepBarIcon.bools["isSleeping"]);
     }
 
     [Fact]

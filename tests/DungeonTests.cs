@@ -23,9 +23,10 @@ public class DungeonTests : Harness
         Run("wait 2");
     }
 
-    static GameObject Lay(string name, int x, int y)
+    /// <summary>Puts the board's tile of that name (the one after the first <paramref name="skip"/>, or a new one) on a cell.</summary>
+    static GameObject Lay(string name, int x, int y, int skip = 0)
     {
-        var tile = Engine.objects.FirstOrDefault(g => g.name == name + "(Clone)" && g.activeInHierarchy)
+        var tile = Engine.objects.Where(g => g.name == name + "(Clone)" && g.activeInHierarchy).Skip(skip).FirstOrDefault()
             ?? (GameObject)UnityEngine.Object.Instantiate(Object(name));
         tile.transform.position = new Vector3(x, y, 0f);
         tile.SetActive(true);
@@ -76,21 +77,25 @@ public class DungeonTests : Harness
         Assert.Equal(age + 10, pet.ageTimeCounter);
     }
 
+    /// <summary>Two enemies wait next to the player's next cell: a game over ends every turn, and pays once.</summary>
     [Theory]
-    [InlineData(0, 0, 0, "1")]
-    [InlineData(1, 9, 12, "9")]
-    [InlineData(3, 0, 24, "4")]
-    public void AtNoFoodTheGameIsOverAndPaysFromDayTwo(int levelBefore, int best, int coins, string shownBest)
+    [InlineData(0, 0, 1, 0, "1")]
+    [InlineData(1, 9, 1, 12, "9")]
+    [InlineData(3, 0, 11, 24, "4")]
+    public void AtNoFoodTheGameIsOverAndPaysOnceFromDayTwo(int levelBefore, int best, int food, int coins, string shownBest)
     {
-        Enter(setup: g => { g.level = levelBefore; g.playerFoodPoints = 1; PlayerPrefs.SetInt("highScore", best); });
+        Enter(setup: g => { g.level = levelBefore; g.playerFoodPoints = food; PlayerPrefs.SetInt("highScore", best); });
         int happiness = pet.happinessBar;
-        Run("call Player.MoveUp");
+        Lay("Enemy", 1, 1);
+        Lay("Enemy", 0, 2, 1);
+        Run("call Player.MoveUp", "wait 1");
         Assert.True(game.gameoverPanelLang.activeSelf);
         Assert.Equal((levelBefore + 1).ToString(), game.resultScore.text);
         Assert.Equal(shownBest, game.resultBestScore.text);
         Assert.Equal(coins.ToString(), game.coinsValue.text);
         Assert.Equal(coins, GameData.instance.coins);
         Assert.Equal(happiness + levelBefore + 1, pet.happinessBar);
+        Assert.Single(Find<SoundManagerRoguelike>().efxSource.played, c => c.name == "gameOverSound");
         Assert.Equal("Score:", game.resultScoreLabel.text);
     }
 
@@ -142,6 +147,17 @@ public class DungeonTests : Harness
         enemy.transform.position = new Vector3(0f, 3f, 0f);
         Run("call Player.MoveLeft", "wait 0.5");
         Assert.Equal(2f, enemy.transform.position.y);
+    }
+
+    [Fact]
+    public void EnemiesMoveOneAfterAnotherAndNeverShareACell()
+    {
+        Enter();
+        var first = Lay("Enemy", 1, 1);
+        var second = Lay("Enemy", 0, 2, 1);
+        Run("call Player.MoveLeft", "wait 0.6");
+        Assert.Equal(new Vector3(0f, 1f, 0f), first.transform.position);
+        Assert.Equal(new Vector3(0f, 2f, 0f), second.transform.position);
     }
 
     [Fact]

@@ -52,9 +52,8 @@ public class SaveTests : Harness
     }
 
     [Theory]
-    [InlineData(0, 0)]
-    [InlineData(3600, 360)]
-    [InlineData(3605, 361)]
+    [InlineData(5, 0)]
+    [InlineData(3605, 360)]
     [InlineData(864000, 4321)]
     public void TheReplayTakesTenSecondStepsUpToACap(double seconds, int steps)
     {

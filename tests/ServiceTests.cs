@@ -42,7 +42,7 @@ public class ServiceTests : Harness
     }
 
     [Fact]
-    public void EveryFourthCountShowsTheInterstitial()
+    public void EveryFourthCountShowsTheInterstitialWhichIsThenUsedUp()
     {
         Hatch();
         Run("wait 21");
@@ -52,6 +52,21 @@ public class ServiceTests : Harness
         Run("call AdsManager.CounterToShowInterstitial");
         Assert.Equal(1, Count("ad interstitial shown"));
         Assert.Equal(0, PlayerPrefs.GetInt("counterToShowInterstitial"));
+        for (int i = 0; i < 4; i++) Run("call AdsManager.CounterToShowInterstitial");
+        Assert.Equal(1, Count("ad interstitial shown"));
+    }
+
+    [Fact]
+    public void NoInterstitialIsRequestedOrShownInTheDungeonAndTheCycleGoesOnAfter()
+    {
+        Hatch();
+        Run("call CthulhuSceneManager.LoadScene RogueLike", "wait 0.2");
+        Forget();
+        Run("wait 100");
+        Assert.DoesNotContain("ad interstitial loaded", Output);
+        Assert.DoesNotContain("ad interstitial shown", Output);
+        Run("call CthulhuSceneManager.LoadScene Main", "wait 100");
+        Assert.Equal(1, Count("ad interstitial shown"));
     }
 
     [Fact]

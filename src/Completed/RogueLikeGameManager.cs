@@ -52,6 +52,8 @@ namespace Completed
                 GameData.instance.SetGoogleAnalyticsScreen("Rogue Like");
             }
 
+            AdsManager.instance.inMiniGame = true;
+
             InitGame();
         }
 
@@ -110,6 +112,9 @@ namespace Completed
 
         public void GameOver()
         {
+            // No turn is taken after a game over: Update stops, and an enemies' turn ends here.
+            enabled = false;
+            StopAllCoroutines();
             ShowLevelImage(false);
 
             gameoverPanelLang.SetActive(true);
