@@ -260,7 +260,8 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        internal (int, int) Cell => (Convert.ToInt32(transform.position.x), Convert.ToInt32(transform.position.y));
+        internal (int, int) Cell => CellOf(transform.position);
+        internal static (int, int) CellOf(Vector2 p) => (Convert.ToInt32(p.x), Convert.ToInt32(p.y));
     }
 
     public struct RaycastHit2D
@@ -273,7 +274,7 @@ namespace UnityEngine
         // Cells are whole: the cast finds a blocking collider that stands on the end cell.
         public static RaycastHit2D Linecast(Vector2 start, Vector2 end)
         {
-            var cell = (Convert.ToInt32(end.x), Convert.ToInt32(end.y));
+            var cell = Collider2D.CellOf(end);
             var hit = Engine.Colliders().FirstOrDefault(c => !c.isTrigger && c.Cell == cell);
             return new RaycastHit2D { transform = hit?.transform };
         }
