@@ -317,8 +317,10 @@ public class GameData : MonoBehaviour
             areNotificationsOn = 1;
         }
         
-        // Show VPContainer
-        GameObject.Find("VPContainer").transform.GetChild(0).gameObject.SetActive(true);
+        // Show VPContainer, where the scene holds one (the dungeon has none).
+        GameObject vpContainer = GameObject.Find("VPContainer");
+        if (vpContainer != null)
+            vpContainer.transform.GetChild(0).gameObject.SetActive(true);
     }
 
     /// <summary>

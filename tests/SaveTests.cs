@@ -51,6 +51,19 @@ public class SaveTests : Harness
         Assert.Equal(counter + 10, pet.ageTimeCounter);
     }
 
+    [Fact]
+    public void APauseAndResumeInTheDungeonLeavesThePetLivingBackOnThePetScreen()
+    {
+        Hatch();
+        Run("call CthulhuSceneManager.LoadScene RogueLike", "wait 3", "pause", "resume");
+        Assert.DoesNotContain("exception", Output);
+        Run("call CthulhuSceneManager.LoadScene", "wait 2");
+        Assert.True(Object("VP").activeSelf);
+        int counter = pet.ageTimeCounter;
+        Run("wait 100");
+        Assert.Equal(counter + 100, pet.ageTimeCounter);
+    }
+
     [Theory]
     [InlineData(5, 0)]
     [InlineData(3605, 360)]
