@@ -382,6 +382,7 @@ public class GameData : MonoBehaviour
                 AndroidNotifications.cancelNotification(i);
             }
             PlayerPrefs.SetInt("notiId", 0);
+            notiId = 0;
         }
     }
 

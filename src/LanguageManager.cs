@@ -277,7 +277,7 @@ public class LanguageManager : MonoBehaviour
 		{ 
 			"Ottieni monete resistendo più giorni che puoi, ogni movimento richiede energia", 
 			"Ottieni monete girando il tuo servitore per evitare letali rocce e spine", 
-			"Ottieni monete facendo crescere il tuo ponte finchè non",
+			"Ottieni monete facendo crescere il tuo ponte finchè non riesci ad attraversare fino alla casella successiva",
 			// POOP STAGES
 			"Ho fatto i miei bisogni",
 			"Tutto intorno a me è un disastro, yuck!",
@@ -442,7 +442,7 @@ public class LanguageManager : MonoBehaviour
 			langIndex = 2;
 			
 			// Like every reward string, it keeps both # marks for substitution.
-			rewardPanelString = "Cthulhu veulent seulement 10 témoins, il change l'autre # pour # pièces something like this I guess";
+			rewardPanelString = "Cthulhu veulent seulement 10 témoins, il change l'autre # pour # pièces";
 			startGamePanelText.text = "Les étoiles se sont alignées et grâce aux prières de ses témoins tu peux réveiller le Grand Cthulhu pour qu’il reprenne son règne sur Terre. Plus de témoins il y a, plus vite il va grandir. Si tu ne prends pas soin de lui, il se met en colère et va les manger un par un.";
 			startGamePanelButton.text = "invoquer".ToUpper();
 

@@ -77,7 +77,7 @@ public class DungeonTests : Harness
         Assert.Equal(age + 10, pet.ageTimeCounter);
     }
 
-    /// <summary>Two enemies wait next to the player's next cell: a game over ends every turn, and pays once.</summary>
+    /// <summary>Two enemies wait next to the player's next cell: a game over ends every turn, even a second tap, and pays once.</summary>
     [Theory]
     [InlineData(0, 0, 1, 0, "1")]
     [InlineData(1, 9, 1, 12, "9")]
@@ -88,7 +88,7 @@ public class DungeonTests : Harness
         int happiness = pet.happinessBar;
         Lay("Enemy", 1, 1);
         Lay("Enemy", 0, 2, 1);
-        Run("call Player.MoveUp", "wait 1");
+        Run("call Player.MoveUp", "call Player.MoveUp", "wait 1");
         Assert.True(game.gameoverPanelLang.activeSelf);
         Assert.Equal((levelBefore + 1).ToString(), game.resultScore.text);
         Assert.Equal(shownBest, game.resultBestScore.text);

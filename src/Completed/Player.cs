@@ -41,7 +41,7 @@ namespace Completed
 
         public void MoveLeft()
         {
-            if (!enabled && !rogueLikeGameManager.playersTurn)
+            if (!enabled || !rogueLikeGameManager.playersTurn)
             {
                 return;
             }
@@ -51,7 +51,7 @@ namespace Completed
 
         public void MoveRight()
         {
-            if (!enabled && !rogueLikeGameManager.playersTurn)
+            if (!enabled || !rogueLikeGameManager.playersTurn)
             {
                 return;
             }
@@ -61,7 +61,7 @@ namespace Completed
 
         public void MoveUp()
         {
-            if (!enabled && !rogueLikeGameManager.playersTurn)
+            if (!enabled || !rogueLikeGameManager.playersTurn)
             {
                 return;
             }
@@ -71,7 +71,7 @@ namespace Completed
 
         public void MoveDown()
         {
-            if (!enabled && !rogueLikeGameManager.playersTurn)
+            if (!enabled || !rogueLikeGameManager.playersTurn)
             {
                 return;
             }
@@ -113,7 +113,7 @@ namespace Completed
 			{
                 Invoke ("Restart", restartLevelDelay);
 				// While the next level is built the player is disabled and controls hidden.
-				// HideLevelImage shows the controls again after levelStartDelay.
+				// Restart enables the player again and HideLevelImage shows the controls after levelStartDelay.
 				enabled = false;
                 rogueLikeGameManager.controller.SetActive(false);
                 rogueLikeGameManager.closeButton.SetActive(false);
@@ -140,6 +140,7 @@ namespace Completed
             rogueLikeGameManager.InitGame();
             // The player is put back at the origin after the manager rebuilds the board.
             transform.position = new Vector3(0f, 0f, 0f);
+            enabled = true;
         }
 		
 		public void LoseFood (int loss)
