@@ -12,7 +12,7 @@ public class Pet : MonoBehaviour {
 	public int hungerModifier = 1;
 	public int happinessModifier = 1;
 
-	//Time in sec, countings and aoumauntions
+	//Time in sec, counters and amounts
 	public int ageTimeCounter;
 	public int poopOnScreenTimeCounter = 18000;
 	public int hungerTimeCouter;
@@ -160,7 +160,7 @@ public class Pet : MonoBehaviour {
 		MoodLogic();
 		EatWitnessLogic(blockTime, seconds);
 		StinkLogic(blockTime, seconds);
-		LevelBarCoroutine(blockTime, seconds);
+		LevelLogic(blockTime, seconds);
 	}
 
 	public void StartLiving()
@@ -174,7 +174,7 @@ public class Pet : MonoBehaviour {
 	/// 1/4320 percent per second, so 100 percent takes 432000 seconds; 5 alive takes twice as long,
 	/// and 0 alive stops progress.
 	/// </summary>
-	public void LevelBarCoroutine(int blockTime, int seconds = 0)
+	public void LevelLogic(int blockTime, int seconds = 0)
 	{
 		if(witnessAliveCounter <= 3)
 		{
@@ -187,8 +187,8 @@ public class Pet : MonoBehaviour {
 		
 		if(witnessAliveCounter > 0)
 		{
-			float percent = (((float)witnessAliveCounter/10.0f)/timeToIncreaseOnePercent);
-			levelBar += (percent*(float)blockTime);
+			float percent = ((witnessAliveCounter/10.0f)/timeToIncreaseOnePercent);
+			levelBar += (percent*blockTime);
 			// Any overshoot past 100 is discarded, and one call can raise the level by at most
 			// one.
 			if(levelBar >= 100)

@@ -106,7 +106,7 @@ public class PetRuleTests : Harness
         p.witnessStatus = new int[10];
         p.UpdateWitnessAliveCounter();
         Assert.Equal(-1, p.SacrificeWitness());
-        p.LevelBarCoroutine(100000);
+        p.LevelLogic(100000);
         Assert.Equal(0f, p.levelBar);
         Assert.Equal(1, p.witnessAlert);
     }
@@ -122,7 +122,7 @@ public class PetRuleTests : Harness
         var p = NewPet();
         p.level = level;
         p.levelBar = 99.99f;
-        p.LevelBarCoroutine(100);
+        p.LevelLogic(100);
         Assert.Equal(level + 1, p.level);
         Assert.Equal(0f, p.levelBar);
         Assert.Equal(stage, p.stage);
