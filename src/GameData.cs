@@ -36,7 +36,7 @@ public class GameData : MonoBehaviour
     /// Seconds of simulated time per LivingLogics call, used both when replaying offline time and
     /// when predicting ahead.
     /// </summary>
-    private int _loopOptimizer = 10; // This means how many seconds
+    private int _secondsPerStep = 10;
 
 
     void Awake()
@@ -256,8 +256,8 @@ public class GameData : MonoBehaviour
             pet.weightAlert = PlayerPrefs.GetInt("weightAlert");
             pet.poopOnScreen = PlayerPrefs.GetInt("poopOnScreen");
             pet.stinkOnScreen = PlayerPrefs.GetInt("stinkOnScreen");
-            pet.stage = (Pet.enStage)Enum.ToObject(typeof(Pet.enStage), PlayerPrefs.GetInt("stage"));
-            pet.state = (Pet.enState)Enum.ToObject(typeof(Pet.enState), PlayerPrefs.GetInt("state"));
+            pet.stage = (Pet.enStage)PlayerPrefs.GetInt("stage");
+            pet.state = (Pet.enState)PlayerPrefs.GetInt("state");
             pet.hungerTimeCouter = PlayerPrefs.GetInt("hungerTimeCounter");
             pet.healthTimeCounter = PlayerPrefs.GetInt("healthTimeCounter");
             pet.energyTimeCounter = PlayerPrefs.GetInt("energyTimeCounter");
@@ -441,11 +441,11 @@ public class GameData : MonoBehaviour
             return;
         }
 
-        // Run routings signed last time
-        var total = (int)(_totalSecond / _loopOptimizer);
+        // Replay the time spent closed
+        var total = (int)(_totalSecond / _secondsPerStep);
         for (var i = 0; i < total; i++)
         {
-            pet.LivingLogics(_loopOptimizer, 0);
+            pet.LivingLogics(_secondsPerStep, 0);
 
             if (i >= 4320)
             {
@@ -479,11 +479,9 @@ public class GameData : MonoBehaviour
         GameObject tempGameObject     = Instantiate(transform.GetChild(0).gameObject) as GameObject;                                    
         Pet        tempPet            = tempGameObject.GetComponent<Pet>();
 
-        int theCounter = 0;
         for (int i = 0; i <= 360*24; i++)
         {
-            tempPet.LivingLogics(_loopOptimizer, theCounter * _loopOptimizer);
-            theCounter++;
+            tempPet.LivingLogics(_secondsPerStep, i * _secondsPerStep);
         }
 
         // Destroy pet copy
