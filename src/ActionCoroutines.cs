@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -28,11 +28,11 @@ public class ActionCoroutines : MonoBehaviour
     // Use this for initialization
     private void Start()
     {
-        _petManager = this.GetComponent<PetManager>();
-        indicatorManager = this.GetComponent<IndicatorManager>();
+        _petManager = GetComponent<PetManager>();
+        indicatorManager = GetComponent<IndicatorManager>();
     }
 
-    public System.Collections.IEnumerator EatingCoroutine(int weight, int energy, int hunger, int health, int happiness, int coins, string foodName)
+    public IEnumerator EatingCoroutine(int weight, int energy, int hunger, int health, int happiness, int coins, string foodName)
     {
         _petManager.pet.state = Pet.enState.eating;
 
@@ -58,10 +58,9 @@ public class ActionCoroutines : MonoBehaviour
         _petManager.uiManager.CloseButton();
         // Added only after the wait, so the counter moves once per finished meal.
         _petManager.pet.poopOnScreenTimeCounter += 100;
-        yield break;
     }
 
-    public System.Collections.IEnumerator ActivitiesCoroutine(int weight, int energy, int hunger, int health, int happiness, int coins, string activity)
+    public IEnumerator ActivitiesCoroutine(int weight, int energy, int hunger, int health, int happiness, int coins, string activity)
     {
         _petManager.pet.state = Pet.enState.playing;
 
@@ -77,10 +76,9 @@ public class ActionCoroutines : MonoBehaviour
         _petManager.uiManager.CloseButton();
 
         _petManager.pet.state = Pet.enState.idle;
-        yield break;
     }
 
-    public System.Collections.IEnumerator HealingCoroutine()
+    public IEnumerator HealingCoroutine()
     {
         _petManager.pet.state = Pet.enState.healing;
 
@@ -105,10 +103,9 @@ public class ActionCoroutines : MonoBehaviour
         // this component.
         StartCoroutine(CoinAnimation());
         GameData.instance.AddCoins(10);
-        yield break;
     }
 
-    public System.Collections.IEnumerator CleaningCoroutine()
+    public IEnumerator CleaningCoroutine()
     {
         _petManager.pet.state = Pet.enState.cleaning;
 
@@ -126,10 +123,9 @@ public class ActionCoroutines : MonoBehaviour
 
         StartCoroutine(CoinAnimation());
         GameData.instance.AddCoins(10);
-        yield break;
     }
 
-    public System.Collections.IEnumerator BathingCoroutine()
+    public IEnumerator BathingCoroutine()
     {
         _petManager.pet.state = Pet.enState.bathing;
 
@@ -151,10 +147,9 @@ public class ActionCoroutines : MonoBehaviour
 
         StartCoroutine(CoinAnimation());
         GameData.instance.AddCoins(10);
-        yield break;
 	}
 
-    private System.Collections.IEnumerator CoinAnimation()
+    private IEnumerator CoinAnimation()
 	{
         indicatorManager.coinContainer.SetActive(true);
         yield return new WaitForSeconds(0.4f);
@@ -166,7 +161,7 @@ public class ActionCoroutines : MonoBehaviour
     /// nothing. While sick is 1 no bar is highlighted. Containers are cleared before and after so
     /// only this bar shows.
     /// </summary>
-    public System.Collections.IEnumerator NegativeAnswerCoroutine(string bar = "")
+    public IEnumerator NegativeAnswerCoroutine(string bar = "")
     {
         _petManager.uiManager.CleanBarsContainersImages();
         _petManager.pet.state = Pet.enState.negativeAnswer;
@@ -194,6 +189,5 @@ public class ActionCoroutines : MonoBehaviour
         _petManager.pet.AddEnergy(-2);
         _petManager.pet.state = Pet.enState.idle;
         _petManager.uiManager.CleanBarsContainersImages();
-        yield break;
     }
 }
