@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The care jobs on the pet screen, from a hatched pet, as the buttons call them.</summary>
+/// <summary>The care actions on the pet screen, from a hatched pet, as the buttons call them.</summary>
 public class CareTests : Harness
 {
     PetManager manager => Find<PetManager>();

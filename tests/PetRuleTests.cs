@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The living rules of Pet that every job rests on, on a pet of its own.</summary>
+/// <summary>The living rules of Pet that the game rests on, on a pet of its own.</summary>
 public class PetRuleTests : Harness
 {
     static Pet NewPet(int bars = 50)
