@@ -18,7 +18,7 @@ public class AnimationSound : MonoBehaviour
 
     void Awake()
     {
-        source = this.GetComponent<AudioSource>();
+        source = GetComponent<AudioSource>();
     }
 
     public void PlayBlinkSound()

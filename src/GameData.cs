@@ -158,7 +158,7 @@ public class GameData : MonoBehaviour
             PlayerPrefs.SetInt("sick", pet.sick);
             PlayerPrefs.SetInt("weightAlert", pet.weightAlert);
 
-            PlayerPrefs.SetInt("logOffSeconds", this._logOffSeconds);
+            PlayerPrefs.SetInt("logOffSeconds", _logOffSeconds);
             PlayerPrefs.SetInt("hungerTimeCounter", pet.hungerTimeCouter);
             PlayerPrefs.SetInt("healthTimeCounter", pet.healthTimeCounter);
             PlayerPrefs.SetInt("energyTimeCounter", pet.energyTimeCounter);
